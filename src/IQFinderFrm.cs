@@ -164,13 +164,13 @@ namespace IQFinder
                         // The IPv6 row shows the camera's IPv6 address and keeps the scope id in
                         // the last column.
                         dataCam.Rows.Add(parser.servername, parser.productname, parser.hwaddr, parser.ipv6, parser.codeversion,
-                            Convert.ToInt32(parser.boottime), e.ProgressPercentage);
+                            Common.ChangeTimeFromSec(Convert.ToInt32(parser.boottime)), e.ProgressPercentage);
                     }
                     else if (camDictionary[parser.servername] == Protocol.IPv6 && e.ProgressPercentage == 0)
                     {
                         camDictionary[parser.servername] = Protocol.IPv4v6;
                         dataCam.Rows.Add(parser.servername, parser.productname, parser.hwaddr, parser.ipaddr, parser.codeversion,
-                           Convert.ToInt32(parser.boottime), 0);
+                           Common.ChangeTimeFromSec(Convert.ToInt32(parser.boottime)), 0);
                     }
                 }
                 else
@@ -182,7 +182,7 @@ namespace IQFinder
                     IPList.Add(parser.servername, parser.ipaddr);
                     boottime = Common.ChangeTimeFromSec(Convert.ToInt32(parser.boottime));
 
-                    dataCam.Rows.Add(parser.servername, parser.productname, parser.hwaddr, parser.ipaddr, parser.codeversion,
+                    dataCam.Rows.Add(parser.servername, parser.productname, parser.hwaddr, (e.ProgressPercentage == 0) ? parser.ipaddr : parser.ipv6, parser.codeversion,
                         boottime, (e.ProgressPercentage == 0) ? 0 : e.ProgressPercentage);
                     // Sorting is reapplied after every new camera so rows that arrive later land
                     // in the saved order.
@@ -547,14 +547,15 @@ namespace IQFinder
 
         private int CompareIPStr(string ipX, string ipY)
         {
-            string[] x = ipX.Split(new char[] { '.' }, 4);
-            string[] y = ipY.Split(new char[] { '.' }, 4);
-            int nRet = 0;
+            // Compared byte by byte as addresses; IPv4 rows sort before IPv6 rows.
+            byte[] x = IPAddress.Parse(ipX).GetAddressBytes();
+            byte[] y = IPAddress.Parse(ipY).GetAddressBytes();
+            int nRet = x.Length - y.Length;
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; nRet == 0 && i < x.Length; i++)
             {
-                int ipXi = int.Parse(x[i]);
-                int ipYi = int.Parse(y[i]);
+                int ipXi = x[i];
+                int ipYi = y[i];
 
                 if (ipXi != ipYi)
                 {
