@@ -49,11 +49,8 @@ namespace IQFinder.Tests
         /// <summary>Puts Lobby back as stubs/lan started it, from wherever it is now.</summary>
         static void RestoreLobby(string ipNow)
         {
-            foreach (var ip in new[] { ipNow, LobbyIp })
-            {
-                IPAddressExtensions.addroute("10.10.0.2", ip, "255.255.255.255");
-            }
-            Pump(() => HasRoute(LobbyIp) && HasRoute(ipNow), 5000);
+            AddRoute(ipNow);
+            AddRoute(LobbyIp);
             string error;
             HttpClient.SetMultipleOids(ipNow, "OidTN3.6.10=" + LobbyIp + "&OidTN4.2=disabled&OidTR2.11=0", "root", LobbyPassword, out error);
             Pump(() => HttpClient.GetOid(LobbyIp, "3.6.10", "root", LobbyPassword, out error) == LobbyIp, 10000);

@@ -17,7 +17,7 @@ namespace IQFinder.Tests
     /// </summary>
     static class Finder
     {
-        public const string Adapter = "veth-pc";
+        public const string Adapter = "veth-pc", PcIp = "10.10.0.2";
         public const string LobbyIp = "10.20.0.12", LobbyIpv6 = "fe80::12", LobbyPassword = "secret1";
         public const string DockIp = "10.20.0.9", DockIpv6 = "fe80::9";
 
@@ -93,6 +93,13 @@ namespace IQFinder.Tests
         public static DataGridViewRow Row(Form form, string ip)
         {
             return Grid(form).Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["ipAddr"].Value) == ip);
+        }
+
+        /// <summary>A host route to ip through the PC's adapter, as the program adds one.</summary>
+        public static void AddRoute(string ip)
+        {
+            IPAddressExtensions.addroute(PcIp, ip, "255.255.255.255");
+            Pump(() => HasRoute(ip), 5000);
         }
 
         public static bool HasRoute(string ip)

@@ -39,19 +39,19 @@ namespace IQFinder.Tests
             Assert.AreEqual(IPAddress.Parse("10.20.0.255"), ip.GetBroadcastAddress(utility.ClassC));
             Assert.AreEqual(IPAddress.Parse("10.20.0.0"), ip.GetNetworkAddress(utility.ClassC));
             Assert.IsTrue(IPAddress.Parse("10.20.0.9").IsInSameSubnet(ip, utility.ClassC));
-            Assert.IsFalse(IPAddress.Parse("10.10.0.2").IsInSameSubnet(ip, utility.ClassC));
-            Assert.IsTrue(IPAddress.Parse("10.10.0.2").IsInSameSubnet(ip, utility.ClassA));
+            Assert.IsFalse(IPAddress.Parse(Finder.PcIp).IsInSameSubnet(ip, utility.ClassC));
+            Assert.IsTrue(IPAddress.Parse(Finder.PcIp).IsInSameSubnet(ip, utility.ClassA));
             Assert.Throws<ArgumentException>(() => IPAddress.Parse("fe80::12").GetNetworkAddress(utility.ClassC));
         }
 
         [Test]
         public void RouteHelpersRefuseWhatIsNotAnAddressAndIsIpTakenPings()
         {
-            Assert.IsFalse(IPAddressExtensions.addroute("10.10.0.2", "10.20.0.x", "255.255.255.255"));
+            Assert.IsFalse(IPAddressExtensions.addroute(Finder.PcIp, "10.20.0.x", "255.255.255.255"));
             Assert.AreEqual("Invalid IP address.", IPAddressExtensions.deleteroute("10.20.0.x"));
 
             // Run inside stubs/lan: the PC answers its own ping, a camera without a route does not.
-            Assert.IsTrue(Common.IsIpTaken("10.10.0.2", false));
+            Assert.IsTrue(Common.IsIpTaken(Finder.PcIp, false));
             Assert.IsFalse(Common.IsIpTaken(Finder.LobbyIp, false));
         }
     }

@@ -15,8 +15,7 @@ namespace IQFinder.Tests
         [SetUp]
         public void AddRoute()
         {
-            IPAddressExtensions.addroute("10.10.0.2", LobbyIp, "255.255.255.255");
-            Pump(() => HasRoute(LobbyIp), 5000);
+            Finder.AddRoute(LobbyIp);
         }
 
         [TearDown]
