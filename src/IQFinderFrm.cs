@@ -492,6 +492,13 @@ namespace IQFinder
 
 
             string url = string.Format("http://{0}", ip);
+            if (camAddress.AddressFamily == AddressFamily.InterNetworkV6)
+            {
+                // An IPv6 address is bracketed and carries the scope id of the adapter that heard
+                // the camera, kept in the hidden scope column.
+                camAddress.ScopeId = Convert.ToInt64(row.Cells["scope"].Value);
+                url = string.Format("http://[{0}]", camAddress);
+            }
             Process.Start(url);
         }
 

@@ -123,9 +123,17 @@ namespace IQFinder.Tests
                 using (var form = Start())
                 {
                     string networkAddress = null, restored = null;
-                    bool unlocked = false, locked = false;
+                    bool unlocked = false, locked = false, badBoxThrew = false;
                     string result = AssignIp(form, LobbyIp, dialog =>
                     {
+                        foreach (var box in new[] { "IP", "Mask" })
+                        {
+                            string text = Box(dialog, box).Text;
+                            Box(dialog, box).Text = box == "IP" ? "" : "255.255.x.0";
+                            try { Find<RadioButton>(dialog, "radiodhcpDisable").PerformClick(); }
+                            catch (FormatException) { badBoxThrew = true; }
+                            Box(dialog, box).Text = text;
+                        }
                         Find<RadioButton>(dialog, "radiodhcpDisable").PerformClick();
                         networkAddress = Box(dialog, "IP").Text;
                         unlocked = Box(dialog, "IP").Enabled && Box(dialog, "Mask").Enabled && Box(dialog, "Gate").Enabled;
@@ -134,6 +142,7 @@ namespace IQFinder.Tests
                         locked = !Box(dialog, "IP").Enabled && !Box(dialog, "Mask").Enabled && !Box(dialog, "Gate").Enabled;
                         Box(dialog, "Password").Text = LobbyPassword;
                     }, new ArrayList());
+                    Assert.IsFalse(badBoxThrew);
                     Assert.AreEqual("10.20.0.0", networkAddress);
                     Assert.IsTrue(unlocked);
                     Assert.AreEqual(LobbyIp, restored);

@@ -97,6 +97,10 @@ namespace IQFinder.Tests
                 Assert.AreEqual(ListSortDirection.Descending, Settings.Default.SortDir);
                 Assert.AreEqual("ipAddr", grid.SortedColumn.Name);
                 Assert.AreEqual(SortOrder.Descending, grid.SortOrder);
+
+                // A grid with no sorted column leaves the saved sort as it is.
+                utilities.utility.SaveSorting(new DataGridView());
+                Assert.AreEqual(3, Settings.Default.SortCol);
                 form.Close();
             }
         }

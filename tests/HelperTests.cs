@@ -18,7 +18,7 @@ namespace IQFinder.Tests
             Assert.Throws<FormatException>(() => Common.GetMacBytesFromString("00:1A:2B:3C:4D:GG"));
 
             Assert.AreEqual("11:06:40", Common.ChangeTimeFromSec(40000));
-            Assert.AreEqual("00:00:00", Common.ChangeTimeFromSec(86400));
+            Assert.AreEqual("1 Day 00:00:00", Common.ChangeTimeFromSec(86400));
             Assert.AreEqual("1 Day 01:00:00", Common.ChangeTimeFromSec(90000));
             Assert.AreEqual("2 Days 07:33:20", Common.ChangeTimeFromSec(200000));
         }

@@ -126,12 +126,10 @@ namespace IQFinder.utilities
         {
             string time = "";
             TimeSpan t = TimeSpan.FromSeconds(sec);
-            // Exactly one day, 86400 seconds, takes the else branch and shows "00:00:00" with the
-            // day dropped.
-            if (sec > 86400) //one day
+            if (sec >= 86400) //one day
             {
 
-                if (sec > (86400 * 2))  //2days
+                if (sec >= (86400 * 2))  //2days
                 {
                     time = t.ToString("%d") + " Days " + t.ToString(@"hh\:mm\:ss");
                 }
@@ -174,6 +172,10 @@ namespace IQFinder.utilities
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                pingclass.Dispose();
             }
 
             if (pingreply == null)

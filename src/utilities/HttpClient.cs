@@ -450,6 +450,7 @@ namespace IQFinder.utilities
                     var httpResponse = (HttpWebResponse)ex.Response;
                     errMsg = httpResponse.StatusCode.ToString();
                     errMsg += ". Status code: " + httpResponse.StatusCode;
+                    httpResponse.Close();
                 }
                 else
                 {
@@ -509,7 +510,13 @@ namespace IQFinder.utilities
                             errMsg = string.Format("Image retrieval failed. Content length: {0}, web response status code: {1}", responseSize, response.StatusCode);
                     }
                     if (validImg)
-                        image = Image.FromStream(istream);
+                    {
+                        // The image reads its stream for as long as it lives, so it gets a copy
+                        // that stays open after the response is closed.
+                        MemoryStream copy = new MemoryStream();
+                        istream.CopyTo(copy);
+                        image = Image.FromStream(copy);
+                    }
                 }
             }
             catch (Exception ex)
@@ -587,6 +594,8 @@ namespace IQFinder.utilities
                             + ". Status Description : " + ((HttpWebResponse)ex.Response).StatusDescription;
                     }
                 }
+                if (ex.Response != null)
+                    ex.Response.Close();
             }
             catch (Exception ex)
             {

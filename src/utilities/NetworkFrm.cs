@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Windows.Forms;
 using System.ComponentModel;
 
@@ -198,13 +199,21 @@ namespace IQFinder.utilities
         private void radiodhcpDisable_Click(object sender, EventArgs e)
         {
 
-            // Throws FormatException from IPAddress.Parse if the IP box does not hold a valid
-            // address; nothing here catches it.
+            // An IP or mask box that does not hold a valid address leaves the boxes as they are.
+            IPAddress parsed;
+            if (!IPAddress.TryParse(txtNetCamIP.Text, out parsed))
+            {
+                return;
+            }
             uint maskAsLong = Common.IPToInt(txtNetCamIP.Text);
             // Convert the string network mask to an unsigned int.
             if (string.IsNullOrEmpty(txtNetCamMask.Text))
             {
                 txtNetCamMask.Text = "255.255.0.0";
+            }
+            if (!IPAddress.TryParse(txtNetCamMask.Text, out parsed))
+            {
+                return;
             }
             uint networkMaskAsLong = Common.IPToInt(txtNetCamMask.Text);
 

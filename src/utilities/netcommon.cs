@@ -121,9 +121,11 @@ namespace IQFinder.utilities
             p.StartInfo.Arguments = arguments;
             p.StartInfo.RedirectStandardOutput = true;
             p.StartInfo.StandardOutputEncoding = System.Text.Encoding.ASCII;
-            // The process is started without waiting, so true means only that it was launched, not
-            // that the route was added.
+            // The output is read until route exits, but true means only that route ran, not that
+            // the route was added.
             p.Start();
+            p.StandardOutput.ReadToEnd();
+            p.Dispose();
 
             return true;
         }
@@ -140,6 +142,7 @@ namespace IQFinder.utilities
 
             // Reading to the end waits until route exits and returns everything it printed.
             string output = p.StandardOutput.ReadToEnd();
+            p.Dispose();
 
             return output;
 
@@ -167,6 +170,8 @@ namespace IQFinder.utilities
             p.Start();
             // Only the error output is returned, so an empty string means route printed no error.
             string error = p.StandardError.ReadToEnd();
+            p.StandardOutput.ReadToEnd();
+            p.Dispose();
 
             return error;
         }

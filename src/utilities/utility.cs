@@ -16,19 +16,21 @@ namespace IQFinder.utilities
 
 
         /// <summary>
-        /// Throws if the grid has no sorted column, because oldSortCol.Index is read without a
-        /// check.
+        /// A grid with no sorted column keeps the saved column and direction.
         /// </summary>
         public static void SaveSorting(DataGridView grid)
         {
-            // Any order other than ascending, including none, is saved as descending.
+            // Any order other than ascending is saved as descending.
             oldSortOrder = grid.SortOrder == SortOrder.Ascending
                        ? System.ComponentModel.ListSortDirection.Ascending
                        : System.ComponentModel.ListSortDirection.Descending;
             oldSortCol = grid.SortedColumn;
-            Properties.Settings.Default.dataGridSort.Add(oldSortCol);
-            Properties.Settings.Default.SortCol = oldSortCol.Index;
-            Properties.Settings.Default.SortDir = oldSortOrder;
+            if (oldSortCol != null)
+            {
+                Properties.Settings.Default.dataGridSort.Add(oldSortCol);
+                Properties.Settings.Default.SortCol = oldSortCol.Index;
+                Properties.Settings.Default.SortDir = oldSortOrder;
+            }
 
             Properties.Settings.Default.Save();
         }
