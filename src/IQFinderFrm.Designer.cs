@@ -107,7 +107,7 @@ namespace IQFinder
             this.btnAssignIP.TabIndex = 4;
             this.btnAssignIP.Text = "Assign IP";
             this.btnAssignIP.UseVisualStyleBackColor = false;
-            this.btnAssignIP.Click += new System.EventHandler(this.button1_Click);
+            this.btnAssignIP.Click += new System.EventHandler(this.btnAssignIP_Click);
             // 
             // btnScan
             // 

@@ -687,7 +687,7 @@ namespace IQFinder
             
         }
       
-        private void button1_Click(object sender, EventArgs e)
+        private void btnAssignIP_Click(object sender, EventArgs e)
         {
             string servername = "";
             // Empty defaults are used when the selected camera has no stored network data.
