@@ -205,7 +205,7 @@ namespace IQFinder.utilities
             {
                 return;
             }
-            uint maskAsLong = Common.IPToInt(txtNetCamIP.Text);
+            uint ipAsLong = Common.IPToInt(txtNetCamIP.Text);
             // Convert the string network mask to an unsigned int.
             if (string.IsNullOrEmpty(txtNetCamMask.Text))
             {
@@ -223,7 +223,7 @@ namespace IQFinder.utilities
                 txtNetCamGate.Text = "0.0.0.0";
             }
             // Get the subnet ID from the fixture address.
-            uint subnet = networkMaskAsLong & maskAsLong;
+            uint subnet = networkMaskAsLong & ipAsLong;
 
             // Now convert the subnet ID back into an string.
             string subnetIDAsString = Common.GetIPStringFromNetworkOrder(subnet);
