@@ -183,7 +183,7 @@ namespace IQFinder
                     boottime = Common.ChangeTimeFromSec(Convert.ToInt32(parser.boottime));
 
                     dataCam.Rows.Add(parser.servername, parser.productname, parser.hwaddr, (e.ProgressPercentage == 0) ? parser.ipaddr : parser.ipv6, parser.codeversion,
-                        boottime, (e.ProgressPercentage == 0) ? 0 : e.ProgressPercentage);
+                        boottime, e.ProgressPercentage);
                     // Sorting is reapplied after every new camera so rows that arrive later land
                     // in the saved order.
                     utility.RestoreSorting(dataCam);
@@ -202,7 +202,7 @@ namespace IQFinder
             }
             else if (e.Error != null)
             {
-                Console.WriteLine(e.Error.Message.ToString());
+                Console.WriteLine(e.Error.Message);
             }
             else
             {
@@ -378,7 +378,7 @@ namespace IQFinder
                                 // Adapters with several IPv4 addresses get extra keys of the form
                                 // description_k, e.g. "Intel_1"; k counts across all adapters, so
                                 // suffixes are not restarted per adapter.
-                                if (networkInterfaceIP.Keys.Contains(adapter.Description.ToString()))
+                                if (networkInterfaceIP.Keys.Contains(adapter.Description))
                                 {
                                     ++k;
                                     networkInterfaceIP.Add(adapter.Description + "_" + k.ToString(), ua.Address.ToString());                                   
@@ -593,8 +593,7 @@ namespace IQFinder
             }
             else
             {
-                TimeSpan tsX = TimeSpan.Parse(tX[0]);
-                dX = tsX.TotalSeconds;
+                dX = TimeSpan.Parse(tX[0]).TotalSeconds;
             }
 
             if (tY.Count() > 1)

@@ -16,11 +16,7 @@ namespace IQFinder.utilities
         {
             // Get the Assembly
             AssemblyName assemblyName = Assembly.GetEntryAssembly().GetName();
-            // Get the Version using GetName
-
-            Version myVersion = Assembly.GetEntryAssembly().GetName().Version;
-
-            if (myVersion.Revision > 0)
+            if (assemblyName.Version.Revision > 0)
                 return assemblyName.Name + " B" + assemblyName.Version;
             else
                 return assemblyName.Name + " " + assemblyName.Version.ToString(2);

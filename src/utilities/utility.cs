@@ -47,7 +47,6 @@ namespace IQFinder.utilities
             {
                 // With nothing saved in this session, the column index and direction come from
                 // saved settings.
-                int test = Properties.Settings.Default.SortCol;
                 oldSortOrder = Properties.Settings.Default.SortDir;
                 int resortCol = Properties.Settings.Default.SortCol;
                 grid.Sort(grid.Columns[resortCol], oldSortOrder);
